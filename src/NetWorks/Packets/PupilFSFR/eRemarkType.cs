@@ -1,0 +1,11 @@
+using System;
+
+namespace ExamFSFR.My.Enum
+{
+	public enum eRemarkType
+	{
+		None,
+		Some,
+		All
+	}
+}

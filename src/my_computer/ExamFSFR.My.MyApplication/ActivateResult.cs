@@ -1,0 +1,9 @@
+namespace ExamFSFR.My
+{
+	public enum ActivateResult
+	{
+		Valid,
+		Invalid,
+		Noread
+	}
+}

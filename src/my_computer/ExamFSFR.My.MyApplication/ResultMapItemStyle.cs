@@ -1,0 +1,10 @@
+namespace ExamFSFR.My
+{
+	public enum ResultMapItemStyle
+	{
+		NoSelect,
+		NoneAnswer,
+		RightAnswer,
+		WrongAnswer
+	}
+}

@@ -1,0 +1,9 @@
+namespace ExamFSFR.My
+{
+	public enum TypeTableTitle
+	{
+		None,
+		Top,
+		Left
+	}
+}

@@ -1,0 +1,10 @@
+namespace ExamFSFR.My
+{
+	public enum TypeTraining
+	{
+		ByNum,
+		RandomChapter,
+		RandomAll,
+		RandomSomeChapter
+	}
+}

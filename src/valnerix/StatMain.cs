@@ -1,0 +1,76 @@
+using System.Windows.Forms;
+using System.Security.Cryptography;
+using System.Management;
+using ExamFSFR.BL;
+using ExamFSFR.My;
+using ExamFSFR.My.Enum;
+namespace ExamFSFR
+{
+    public static class StatMain
+    {
+        public const string ProgramVertion = "4.2";
+        public const string DataVersion = "Январь 2014";
+        public const bool IsDataVersionFromFile = true;
+        public const string FileDataName = "data.dat";
+        public const string FileQuestionName = "data.txt";
+        public const string FileQuestionTableName = "data_table.txt";
+        public const string FolderQuestionImage = "data_image";
+        public const string FileStatisticName = "statistic.xml";
+        public const string FileUserDataName = "user_data.xml";
+        public const string FileHelpName = "ТренажёрФСФР.chm";
+        public const string FileLicenceName = "RegFileName";
+        public const string FileActivateName = "activate.log";
+        public const string FileTraceName = "trace.log";
+
+        public const int KEY_PROCESSOR_LENGTH = 11;
+
+        public const int exam_time = 120 * 60; // 120 минут
+        public const int WM_USER = 0x400;
+        public const int SW_NORMAL = 1;
+        public const int SW_MINIMIZE = 6;
+        public const string SITE = "http://exam-trainer.example";
+        public static SystemInfo _system_info = null;
+
+        public static int[] ARR_REMARK_POSITION = null;
+        public static double COEF_CORRECT_SIZE = 1d;  // коэффициент для изменения положения и размеров элементов
+        public static double COEF_CORRECT_SIZE2;
+        public static bool IsLicence = false;
+        public static string strCode = "";
+        public static string strKey = "";
+        public static string _font_name = "System";
+        public static string _font_name_note = "System";
+        public static string _font_name_note2 = "System";
+        public static bool IsError_LoadData = false;
+        public static string TestVersion;
+        public static bool IsTrace = false;
+        public static string FolderLocalSettingName;
+        public static eRemarkType RemarkType = eRemarkType.Popup;
+        public static UserSetting _user_setting;
+        public static UserData _user_data;
+        public static MyTrace _trace = null;
+        public static string workdir;
+        public static TestData5 TestData;
+
+        public const bool IsScrollBar = false;
+        public const string strFixedKey = "";
+
+        public static void SetInfo()
+        {
+            // Не нужно!
+        }
+
+        public static int CorrectSize(int size)
+        {
+            return 0;
+        }
+
+        public static int CorrectSize2(int size)
+        {
+            return 0;
+        }
+
+        public static DialogResult _trial_result = DialogResult.Abort;
+    }
+
+
+}

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.Management;
@@ -56,7 +58,22 @@ namespace ExamFSFR
 
         public static void SetInfo()
         {
-            // Не нужно!
+            workdir = Path.GetDirectoryName(new Uri(typeof(StatMain).Assembly.CodeBase).LocalPath) + Path.DirectorySeparatorChar;
+            FolderLocalSettingName = "ExamFSFR";
+            _system_info = new SystemInfo();
+
+            // данные теста
+            try
+            {
+                TestData = new TestData5(workdir + FileDataName);
+                IsError_LoadData = false;
+            }
+            catch (Exception)
+            {
+                TestData = null;
+                IsError_LoadData = true;
+                _system_info._message = "Не удалось прочитать файл данных " + workdir + FileDataName;
+            }
         }
 
         public static int CorrectSize(int size)

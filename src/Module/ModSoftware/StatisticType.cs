@@ -4,6 +4,20 @@ namespace ExamFSFR.My
 	{
 		Exam,
 		Train,
-		Exam_and_Train
+		Exam_and_Train,
+		Page,
+		Section,
+		Citing,
+		Editions,
+		Articles,
+		Team,
+		ArticlesAuthors,
+		Referee,
+		RefereeForId,
+		Represent,
+		Edition,
+		EditionForId,
+		Organization,
+		TeamListForId
 	}
 }

@@ -7,6 +7,7 @@ namespace ExamFSFR
     using System.Globalization;
     using System.Windows.Forms;
     using ExamFSFR.My;
+    using ExamFSFR.Properties;
     using ExamFSFR.Schema;
 
     public class fStatistic : Form

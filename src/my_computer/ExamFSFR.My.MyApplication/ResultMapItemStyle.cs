@@ -5,6 +5,13 @@ namespace ExamFSFR.My
 		NoSelect,
 		NoneAnswer,
 		RightAnswer,
-		WrongAnswer
+		WrongAnswer,
+		AllNoAnswer,
+		NoAnswer,
+		Right,
+		RightGray,
+		Wrong,
+		WrongGray,
+		WrongYellow
 	}
 }

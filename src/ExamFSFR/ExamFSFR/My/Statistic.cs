@@ -326,5 +326,20 @@ namespace ExamFSFR.My
 
             return res;
         }
+
+        // Данные окна статистики
+        public void fStatistic_LoadData(string command, int id)
+        {
+        }
+
+        // Очистка статистики из окна
+        public void ClearStatisticPage()
+        {
+        }
+
+        // Статистика за один день
+        public void GetSubStatisticForOneDay(StatisticType type, DateTime day, string header, ref StatisticType stat_type, ref int stat_id)
+        {
+        }
     }
 }

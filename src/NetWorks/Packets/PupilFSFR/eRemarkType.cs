@@ -6,6 +6,7 @@ namespace ExamFSFR.My.Enum
 	{
 		None,
 		Some,
-		All
+		All,
+		Popup
 	}
 }

@@ -11,6 +11,7 @@ namespace ExamFSFR.My
 		Windows_Server_2003,
 		Windows_XP,
 		Windows_Vista,
-		Windows_7
+		Windows_7,
+		X64
 	}
 }

@@ -1,0 +1,9 @@
+using ExamFSFR.Schema;
+
+namespace ExamFSFR.My
+{
+    // Правило экзамена
+    public class ExamRule
+    {
+    }
+}

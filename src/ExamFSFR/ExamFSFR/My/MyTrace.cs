@@ -1,0 +1,7 @@
+namespace ExamFSFR.My
+{
+    // трассировка
+    public class MyTrace
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ExamFSFR.My
+{
+    // данные теста
+    public class TestData
+    {
+    }
+}

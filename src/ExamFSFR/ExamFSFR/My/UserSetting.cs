@@ -1,0 +1,7 @@
+namespace ExamFSFR.My
+{
+    // настройки пользователя
+    public class UserSetting
+    {
+    }
+}

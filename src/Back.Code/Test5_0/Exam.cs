@@ -30,7 +30,7 @@ namespace ExamFSFR.My
         {
             get {
                 {
-                    return true;
+                    return _current_question <= 0;
                 }
             }
         }
@@ -39,7 +39,7 @@ namespace ExamFSFR.My
         {
             get {
                 {
-                    return true;
+                    return _current_question >= _result_question_list.Rows.Count - 1;
                 }
             }
         }
@@ -47,37 +47,107 @@ namespace ExamFSFR.My
         {
             this._data = data;
 
+            _r = new Random();
+            ExamTimer = new System.Windows.Forms.Timer();
+            ExamTimer.Tick += new EventHandler(ExamTimer_Tick);
         }
 
         private void ExamTimer_Tick(object sender, EventArgs e)
         {
+            _exam_time--;
+            _seconds++;
+
+            if (TimerTick != null)
+                TimerTick(this, e);
+
+            if (_exam_time <= 0)
+                Finish();
         }
 
         public void New()
         {
+            ExamTimer.Stop();
+
+            _result_question_list.Clear();
+            _result_list.Clear();
+
+            _current_question = 0;
+            _count_mark_true = 0;
+            _count_questions_mark = 0;
+            _count_question = 0;
+            _count_true = 0;
+            _count_false = 0;
+            _seconds = 0;
+
+            foreach (dsTest.QUESTIONRow row in _data.Dataset.QUESTION.Select("PARENT_ID IS NULL"))
+                row.ANSWER_ID = 0;
         }
 
 
         public void Start(int exam_time, int timer_delta, bool is_answer_random, bool is_question_random)
         {
+            New();
+
+            rule = new ExamRule(_data.Dataset);
+            dsTest.QUESTIONRow[] question_list = (dsTest.QUESTIONRow[])_data.Dataset.QUESTION.Select("PARENT_ID IS NULL", "ANSWER_NUM");
+            SetQuestionList(ref question_list, rule, is_answer_random, is_question_random);
+
+            _count_question = question_list.Length;
+            RefreshTraining();
+
+            Start_continuation(exam_time, timer_delta);
         }
 
         public void Start_continuation(int exam_time, int timer_delta)
         {
+            _exam_time = exam_time;
+
+            ExamTimer.Interval = timer_delta;
+            ExamTimer.Start();
         }
 
         protected virtual void SetQuestionList(ref dsTest.QUESTIONRow[] question_list, ExamRule rule, bool is_answer_random, bool is_question_random)
         {
+            if (is_question_random)
+                Shuffle(question_list);
+
+            Array.Resize(ref question_list, rule.GetQuestionCount(question_list.Length));
+
+            for (int i = 0; i < question_list.Length; i++)
+            {
+                dsTest.QUESTIONRow[] answers = question_list[i].GetQUESTIONRows();
+                string[] answer_order = new string[answers.Length];
+
+                for (int j = 0; j < answers.Length; j++)
+                    answer_order[j] = answers[j].ANSWER_ID.ToString();
+
+                if (is_answer_random)
+                    Shuffle(answer_order);
+
+                _result_question_list.Rows.Add(i + 1, question_list[i].QUESTION_ID, 0, question_list[i].RIGHT_ANSWER_ID, question_list[i].MARK, string.Join(",", answer_order));
+            }
+        }
+
+        // перемешать
+        private void Shuffle<T>(T[] items)
+        {
+            for (int i = items.Length - 1; i > 0; i--)
+            {
+                int j = RandomNext(0, i + 1);
+                T item = items[i];
+                items[i] = items[j];
+                items[j] = item;
+            }
         }
 
         private int RandomNext(int a, int n)
         {
-            return 0;
+            return _r.Next(a, n);
         }
 
         private int RandomNext()
         {
-            return 0;
+            return _r.Next();
         }
 
         private int Integer_Null()
@@ -87,7 +157,9 @@ namespace ExamFSFR.My
 
         private int Integer_NotNull(int row, int index)
         {
-            return 0;
+            object value = _result_question_list.Rows[row][index];
+
+            return value == DBNull.Value ? 0 : Convert.ToInt32(value);
         }
 
         private bool Boolean_NotNull(int row, int index)
@@ -107,64 +179,147 @@ namespace ExamFSFR.My
 
         public void Finish()
         {
+            ExamTimer.Stop();
+
+            RefreshTraining();
         }
 
         private void RefreshTraining()
         {
+            _count_true = 0;
+            _count_false = 0;
+            _count_questions_mark = 0;
+            _count_mark_true = 0;
+
+            foreach (dsVerificationData.QUESTIONS_LISTRow row in _result_question_list.Rows)
+            {
+                _count_questions_mark += row.MARK;
+
+                if (row.ANSWER_ID == 0)
+                    continue;
+
+                if (row.ANSWER_ID == row.RIGHT_ANSWER_ID)
+                {
+                    _count_true++;
+                    _count_mark_true += row.MARK;
+                }
+                else
+                    _count_false++;
+            }
+
+            Get_SelectQuestions();
+        }
+
+        // текущий вопрос
+        private int CurrentQuestionId()
+        {
+            return Integer_NotNull(_current_question, _result_question_list.Columns["QUESTION_ID"].Ordinal);
         }
 
         public int Next(int question_id)
         {
-            return 0;
+            _current_question = NextIndex(question_id);
+
+            return CurrentQuestionId();
         }
 
         private int NextIndex(int question_id)
         {
-            return 0;
+            for (int i = 0; i < _result_question_list.Rows.Count - 1; i++)
+            {
+                if (_result_question_list[i].QUESTION_ID == question_id)
+                    return i + 1;
+            }
+
+            return _result_question_list.Rows.Count - 1;
         }
 
         public int Prior()
         {
-            return 0;
+            if (_current_question > 0)
+                _current_question--;
+
+            return CurrentQuestionId();
         }
 
         public int First()
         {
-            return 0;
+            _current_question = 0;
+
+            return CurrentQuestionId();
         }
 
         public int Last()
         {
-            return 0;
+            _current_question = _result_question_list.Rows.Count - 1;
+
+            return CurrentQuestionId();
         }
 
         public void SetAnswer(int question_id, int answer_id)
         {
+            foreach (dsVerificationData.QUESTIONS_LISTRow row in _result_question_list.Select("QUESTION_ID=" + question_id))
+                row.ANSWER_ID = answer_id;
+
+            foreach (dsTest.QUESTIONRow row in _data.Dataset.QUESTION.Select("QUESTION_ID=" + question_id))
+                row.ANSWER_ID = answer_id;
+
+            RefreshTraining();
         }
 
         public void Get_SelectQuestions()
         {
+            SetResultList("");
         }
 
         public void Get_RightQuestions()
         {
+            SetResultList("ANSWER_ID<>0 AND ANSWER_ID=RIGHT_ANSWER_ID");
         }
 
         public void Get_WrongQuestions()
         {
+            SetResultList("ANSWER_ID<>0 AND ANSWER_ID<>RIGHT_ANSWER_ID");
         }
 
         public void Get_WithoutAnswerQuestions()
         {
+            SetResultList("ANSWER_ID=0");
+        }
+
+        // вопросы экзамена по отбору - в список результата
+        private void SetResultList(string filter)
+        {
+            _result_list.Clear();
+
+            foreach (dsVerificationData.QUESTIONS_LISTRow row in _result_question_list.Select(filter, "NUM"))
+            {
+                dsTest.QUESTIONRow question = (dsTest.QUESTIONRow)_data.Dataset.QUESTION.Select("QUESTION_ID=" + row.QUESTION_ID)[0];
+
+                _result_list.Rows.Add(row.NUM, row.QUESTION_ID, question.ANSWER_NUM, row.ANSWER_ID, row.RIGHT_ANSWER_ID, NoAnswer(row.ANSWER_ID), row.ANSWER_ID == row.RIGHT_ANSWER_ID);
+            }
         }
 
         private string NoAnswer(int answer_id)
         {
-            return null;
+            if (answer_id == 0)
+                return "нет ответа";
+
+            dsTest.QUESTIONRow[] answers = (dsTest.QUESTIONRow[])_data.Dataset.QUESTION.Select("PARENT_ID IS NOT NULL AND ANSWER_ID=" + answer_id);
+
+            return answers.Length > 0 ? answers[0].ANSWER_NUM : answer_id.ToString();
         }
 
         public void LoadStatistic(dsStatistic dataset, int stat_id)
         {
+            dsStatistic.tStatRow[] rows = (dsStatistic.tStatRow[])dataset.tStat.Select("question_exam_test_id=" + stat_id);
+
+            if (rows.Length == 0)
+                return;
+
+            _count_questions_mark = rows[0].question_view_mark;
+            _count_mark_true = rows[0].question_answer_right_mark;
+            _exam_time = rows[0].exam_time_remain;
         }
     }
 

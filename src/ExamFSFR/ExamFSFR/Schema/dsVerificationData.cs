@@ -35,6 +35,13 @@ namespace ExamFSFR.Schema
                 : base(builder)
             {
             }
+
+            public int NUM { get { return (int)this["NUM"]; } set { this["NUM"] = value; } }
+            public int QUESTION_ID { get { return (int)this["QUESTION_ID"]; } set { this["QUESTION_ID"] = value; } }
+            public int ANSWER_ID { get { return (int)this["ANSWER_ID"]; } set { this["ANSWER_ID"] = value; } }
+            public int RIGHT_ANSWER_ID { get { return (int)this["RIGHT_ANSWER_ID"]; } set { this["RIGHT_ANSWER_ID"] = value; } }
+            public int MARK { get { return (int)this["MARK"]; } set { this["MARK"] = value; } }
+            public string ANSWER_ORDER { get { return (string)this["ANSWER_ORDER"]; } set { this["ANSWER_ORDER"] = value; } }
         }
     }
 }

@@ -49,6 +49,7 @@ namespace ExamFSFR
             this.statistic = statistic;
             this.stat_type = type;
             this.InitializeComponent();
+            this.dtSourceBindingSource.DataSource = this.statistic.Dataset;
             this.bindingNavigatorPositionItem1.Items.AddRange(new object[] { "Показатель", "Просмотры разделов", "Посещения страниц" });
             this.bindingNavigatorPositionItem1.SelectedIndex = (int) this.stat_type;
             this.statistic.fStatistic_LoadData("GET_STATISTIC", 0);
@@ -502,7 +503,6 @@ namespace ExamFSFR
             this.panel2.TabIndex = 3;
             this.dtSourceBindingSource.DataMember = "v_Statistic";
             this.dtSourceBindingSource.DataSource = this.dsStatistic1;
-            this.dtSourceBindingSource.Sort = "stat_id desc";
             this.dsStatistic1.DataSetName = "dsStatistic";
             this.dsStatistic1.Locale = new CultureInfo("");
             this.dsStatistic1.RemotingFormat = SerializationFormat.Binary;
@@ -529,6 +529,7 @@ namespace ExamFSFR
             this.panel2.ResumeLayout(false);
             ((ISupportInitialize) this.dtSourceBindingSource).EndInit();
             this.dsStatistic1.EndInit();
+            this.dtSourceBindingSource.Sort = "stat_id desc";
             base.ResumeLayout(false);
         }
     }

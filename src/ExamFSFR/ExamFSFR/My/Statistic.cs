@@ -327,19 +327,90 @@ namespace ExamFSFR.My
             return res;
         }
 
-        // Данные окна статистики
+        // Данные окна статистики: по каждому тесту попытки экзаменов, тренировок и всех вместе
         public void fStatistic_LoadData(string command, int id)
         {
+            if (command != "GET_STATISTIC")
+                return;
+
+            Dataset.v_Statistic.Clear();
+
+            foreach (dsStatistic.tHistRow rw in Dataset.tHist.Rows)
+            {
+                if (id > 0 && rw.question_exam_test_id != id)
+                    continue;
+
+                DataRow exam = GetStatisticRow(StatisticType.Exam, rw, rw.question_exam_test_name);
+                DataRow train = GetStatisticRow(StatisticType.Train, rw, rw.question_exam_test_name);
+                DataRow both = GetStatisticRow(StatisticType.Exam_and_Train, rw, rw.question_exam_test_name);
+
+                CountAttempt(GetAttemptType(rw) == StatisticType.Exam ? exam : train, rw.stat_date, DateTime.Today);
+                CountAttempt(both, rw.stat_date, DateTime.Today);
+            }
+
+            Dataset.v_Statistic.AcceptChanges();
         }
 
         // Очистка статистики из окна
         public void ClearStatisticPage()
         {
+            Dataset.v_Statistic.Clear();
+
+            DeleteAll();
         }
 
         // Статистика за один день
         public void GetSubStatisticForOneDay(StatisticType type, DateTime day, string header, ref StatisticType stat_type, ref int stat_id)
         {
+            Dataset.v_Statistic.Clear();
+
+            foreach (dsStatistic.tHistRow rw in Dataset.tHist.Rows)
+            {
+                if (rw.stat_date.Date != day.Date || (type != StatisticType.Exam_and_Train && GetAttemptType(rw) != type))
+                    continue;
+
+                CountAttempt(GetStatisticRow(type, rw, rw.question_exam_test_name + " (" + header + " " + day.ToShortDateString() + ")"), rw.stat_date, day.Date);
+            }
+
+            Dataset.v_Statistic.AcceptChanges();
+
+            stat_type = type;
+            stat_id = 0;
+        }
+
+        // экзамен (есть время экзамена) или тренировка
+        private static StatisticType GetAttemptType(dsStatistic.tHistRow rw)
+        {
+            return string.IsNullOrEmpty(rw.exam_time) ? StatisticType.Train : StatisticType.Exam;
+        }
+
+        // строка окна статистики по виду и тесту
+        private DataRow GetStatisticRow(StatisticType type, dsStatistic.tHistRow rw, string name)
+        {
+            DataRow[] rows = Dataset.v_Statistic.Select("stat_type=" + (int)type + " AND stat_id=" + rw.question_exam_test_id);
+
+            if (rows.Length > 0)
+                return rows[0];
+
+            return Dataset.v_Statistic.Rows.Add((int)type, rw.question_exam_test_id, name, 0, 0, 0, 0, 0, 0, 0);
+        }
+
+        // попытка в периодах окна статистики: текущие день, неделя, месяц, год и предыдущие день, неделя, месяц
+        private static void CountAttempt(DataRow row, DateTime stat_date, DateTime today)
+        {
+            DateTime day = stat_date.Date;
+            DateTime week = today.AddDays(-(((int)today.DayOfWeek + 6) % 7));
+            DateTime month = new DateTime(today.Year, today.Month, 1);
+
+            string[] columns = { "today", "week", "month", "year", "last_day", "last_week", "last_month" };
+            bool[] is_in = { day == today, day >= week && day <= today, day >= month && day <= today, day.Year == today.Year && day <= today,
+                day == today.AddDays(-1), day >= week.AddDays(-7) && day < week, day >= month.AddMonths(-1) && day < month };
+
+            for (int i = 0; i < columns.Length; i++)
+            {
+                if (is_in[i])
+                    row[columns[i]] = (int)row[columns[i]] + 1;
+            }
         }
     }
 }

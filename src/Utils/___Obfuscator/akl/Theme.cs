@@ -54,6 +54,14 @@ namespace ExamFSFR
             this.dataGridView.ReadOnly = true;
             this.dataGridView.CellClick += this.dataGridView_CellClick;
             this.dataGridView.RowPrePaint += this.dataGridView_RowPrePaint;
+            this.dataGridViewTextBoxColumn1.DataPropertyName = "AblockID";
+            this.dataGridViewTextBoxColumn1.HeaderText = "Блок";
+            this.dataGridViewTextBoxColumn2.DataPropertyName = "THEME_ID";
+            this.dataGridViewTextBoxColumn2.HeaderText = "Номер темы";
+            this.dataGridViewTextBoxColumn3.DataPropertyName = "THEME_NAME";
+            this.dataGridViewTextBoxColumn3.HeaderText = "Тема";
+            this.dataGridViewTextBoxColumn4.DataPropertyName = "QUESTION_COUNT";
+            this.dataGridViewTextBoxColumn4.HeaderText = "Вопросов";
             // 
             // bindingSource
             // 
@@ -72,6 +80,7 @@ namespace ExamFSFR
         public Theme(Schema.dsTest ds)
         {
             InitializeComponent();
+            this.bindingSource.DataSource = ds.qTheme;
 
             // определить количество колонок для блоков
             TestGlow.DetermineCountRQ(ds.qTheme);

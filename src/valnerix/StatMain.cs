@@ -62,6 +62,10 @@ namespace ExamFSFR
             FolderLocalSettingName = "ExamFSFR";
             _system_info = new SystemInfo();
 
+            // формы размечены под 96 точек на дюйм
+            using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromHwnd(IntPtr.Zero))
+                COEF_CORRECT_SIZE2 = graphics.DpiX / 96d;
+
             // данные теста
             try
             {
@@ -78,12 +82,12 @@ namespace ExamFSFR
 
         public static int CorrectSize(int size)
         {
-            return 0;
+            return (int)Math.Round(size * COEF_CORRECT_SIZE);
         }
 
         public static int CorrectSize2(int size)
         {
-            return 0;
+            return (int)Math.Round(size * COEF_CORRECT_SIZE2);
         }
 
         public static DialogResult _trial_result = DialogResult.Abort;

@@ -502,7 +502,7 @@ namespace ExamFSFR.My
                 {
                     // одиночный выбор
                     if (Convert.ToInt32(question_rows[0]["ANSWER_TYPE_ID"].ToString()) == 1)
-                        return ResultMapItemStyle.WrongGray;
+                        return ResultMapItemStyle.Right;
 
                     for (int i = 1; i < answer_rows.Length; i++)
                     {

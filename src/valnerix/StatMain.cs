@@ -63,7 +63,8 @@ namespace ExamFSFR
             _system_info = new SystemInfo();
 
             // формы размечены под 96 точек на дюйм
-            using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromHwnd(IntPtr.Zero))
+            using (Control control = new Control())
+            using (System.Drawing.Graphics graphics = control.CreateGraphics())
                 COEF_CORRECT_SIZE2 = graphics.DpiX / 96d;
 
             // данные теста

@@ -50,7 +50,6 @@ namespace ExamFSFR.Schema
             }
 
             public int QUESTION_ID { get { return (int)this["QUESTION_ID"]; } set { this["QUESTION_ID"] = value; } }
-            public int PARENT_ID { get { return (int)this["PARENT_ID"]; } set { this["PARENT_ID"] = value; } }
             public string ANSWER_NUM { get { return (string)this["ANSWER_NUM"]; } set { this["ANSWER_NUM"] = value; } }
             public int ANSWER_ID { get { return (int)this["ANSWER_ID"]; } set { this["ANSWER_ID"] = value; } }
             public string TEXT { get { return (string)this["TEXT"]; } set { this["TEXT"] = value; } }
@@ -58,7 +57,6 @@ namespace ExamFSFR.Schema
             public int MARK { get { return (int)this["MARK"]; } set { this["MARK"] = value; } }
             public string ANSWER_TEXT_HINT { get { return (string)this["ANSWER_TEXT_HINT"]; } set { this["ANSWER_TEXT_HINT"] = value; } }
 
-            public bool IsPARENT_IDNull() { return IsNull("PARENT_ID"); }
             public bool IsANSWER_NUM_REMARKNull() { return IsNull("ANSWER_NUM_REMARK"); }
             public bool IsANSWER_TEXT_HINTNull() { return IsNull("ANSWER_TEXT_HINT"); }
 

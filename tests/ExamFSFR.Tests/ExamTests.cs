@@ -138,7 +138,11 @@ namespace ExamFSFR.Tests
                 Statistic statistic = new Statistic(file);
                 statistic.Load();
                 statistic.AddExam(DateTime.Now, 15, 9, 60d, "", "00:10:00", 300, StatMain.TestData.Dataset);
+                statistic.AddExam(DateTime.Now.AddDays(-1), 20, 4, 20d, "", "00:05:00", 100, StatMain.TestData.Dataset);
 
+                // как при новом запуске программы: статистика читается из файла
+                statistic = new Statistic(file);
+                statistic.Load();
                 exam.LoadStatistic(statistic.Dataset, 0);
 
                 Assert.Equal(15, exam._count_questions_mark);

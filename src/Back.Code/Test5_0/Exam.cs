@@ -312,7 +312,7 @@ namespace ExamFSFR.My
 
         public void LoadStatistic(dsStatistic dataset, int stat_id)
         {
-            dsStatistic.tStatRow[] rows = (dsStatistic.tStatRow[])dataset.tStat.Select("question_exam_test_id=" + stat_id);
+            dsStatistic.tHistRow[] rows = (dsStatistic.tHistRow[])dataset.tHist.Select("question_exam_test_id=" + stat_id, "stat_date DESC");
 
             if (rows.Length == 0)
                 return;

@@ -132,7 +132,7 @@ namespace ExamFSFR.Tests
         [Fact]
         public void LoadStatistic_TakesMarksAndTimeLeftOfTheTest()
         {
-            string file = Path.GetTempFileName();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
             try
             {
                 Statistic statistic = new Statistic(file);

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -40,6 +41,28 @@ namespace ExamFSFR.Tests
             Assert.Equal(Color.LawnGreen, Item(0).BackColor);
             Assert.Equal(Color.Red, Item(1).BackColor);
             Assert.Equal(Color.RoyalBlue, Item(2).BackColor);
+        }
+
+        [Fact]
+        public void SetAnswerExam_ShowsARightAnswerToAQuestionWithOneAnswerRowAsRight()
+        {
+            foreach (DataRow answer in questions[3].GetChildRows("QUESTION_QUESTION").Where(a => (int)a["ANSWER_ID"] != questions[3].RIGHT_ANSWER_ID).ToArray())
+                questions[3].Table.Rows.Remove(answer);
+            map.Show(0, questions, true, true);
+
+            map.SetAnswerExam(4, questions[3].RIGHT_ANSWER_ID, questions[3].RIGHT_ANSWER_ID);
+
+            Assert.Equal(Color.LawnGreen, Item(3).BackColor);
+        }
+
+        [Fact]
+        public void RefreshSize_PlacesItemsInListOrder()
+        {
+            map.Show(0, questions, true, false);
+
+            map.RefreshSize();
+
+            Assert.Equal(new Point(10, 10), Item(0).Location);
         }
 
         [Fact]

@@ -60,6 +60,8 @@ namespace ExamFSFR.Tests
                 // другой вид, затем "Все"
                 BindingNavigator navigator = (BindingNavigator)form.Controls.Find("dtSorceBindingNavigator", true)[0];
                 ((ToolStripComboBox)navigator.Items["bindingNavigatorPositionItem1"]).SelectedIndex = (int)StatisticType.Train;
+                Assert.Equal(1, grid.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow).Cells["today"].Value);
+                Assert.Equal("Сохранить данные", navigator.Items["dtSourceBindingNavigatorSaveItem"].Text);
                 navigator.Items["btnRefresh"].PerformClick();
                 shown = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).ToList();
                 Assert.Single(shown);
@@ -107,6 +109,26 @@ namespace ExamFSFR.Tests
             again.Load();
             Assert.Single(again.Dataset.tHist.Select());
             Assert.Equal("00:10:00", ((dsStatistic.tHistRow)again.Dataset.tHist.Rows[0]).exam_time);
+            Assert.Equal("00:10:00", ((dsStatistic.tStatRow)again.Dataset.tStat.Rows[0]).exam_time);
+            Assert.Equal(300, ((dsStatistic.tStatRow)again.Dataset.tStat.Rows[0]).exam_time_remain);
+        }
+
+        [Fact]
+        public void Load_OfAPartlyWrittenFile_KeepsIt()
+        {
+            AddExam(DateTime.Now);
+            string part = File.ReadAllText(file).Substring(0, 200);
+            File.WriteAllText(file, part);
+
+            // сообщение об ошибке чтения закрываем
+            using (Timer close = new Timer { Interval = 50 })
+            {
+                close.Tick += (sender, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
+                close.Start();
+                new Statistic(file).Load();
+            }
+
+            Assert.Equal(part, File.ReadAllText(file));
         }
 
         [Fact]

@@ -90,6 +90,11 @@ namespace ExamFSFR
         private void bindingNavigatorPositionItem1_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.stat_type = (StatisticType) this.bindingNavigatorPositionItem1.SelectedIndex;
+            this.Update_Data_Control();
+            if (this.stat_type != StatisticType.Page)
+            {
+                return;
+            }
             try
             {
                 this.dtSorceBindingNavigator.Text = "Cтатистика посещения страницы " + Convert.ToString(base.Tag);
@@ -246,7 +251,7 @@ namespace ExamFSFR
                             return;
                     }
                 }
-                if (this.dataGridView1.Columns[i].DataPropertyName.ToUpper() != "LAST_DAY")
+                if (this.dataGridView1.Columns[i].DataPropertyName.ToUpper() == "LAST_DAY")
                 {
                     string str2 = Convert.ToString(this.dataGridView1.Rows[e.RowIndex].Cells[i].FormattedValue);
                     this.txtSearch.Text = "";

@@ -99,9 +99,11 @@ namespace ExamFSFR.My
 
             foreach (ResultMapItem item in _items)
             {
+                int i = _items.IndexOf(item);
+
                 item._group_box.Height = _item_height;
-                item._group_box.Top = _start_top + _item_height * (item._id / _columns);
-                item._group_box.Left = _start_left + (_item_width + _delta_width) * (item._id % _columns);
+                item._group_box.Top = _start_top + _item_height * (i / _columns);
+                item._group_box.Left = _start_left + (_item_width + _delta_width) * (i % _columns);
                 item._group_box.Width = _item_width;
 
                 item._label_focus.Top = -3;
@@ -514,7 +516,7 @@ namespace ExamFSFR.My
                 }
                 else
                 {
-                    return ResultMapItemStyle.WrongGray;
+                    return ResultMapItemStyle.Right;
                 }
             }
             else  // ответ дан не правильно

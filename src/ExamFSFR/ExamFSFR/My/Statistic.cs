@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Windows.Forms;
 using ExamFSFR.Schema;
 
@@ -28,8 +29,14 @@ namespace ExamFSFR.My
             }
             catch (Exception e)
             {
-                dsStatistic ds = new dsStatistic();
-                ds.WriteXml(file_path);
+                // файл есть, но не читается: сохранённую статистику не затираем
+                if (File.Exists(file_path))
+                    MessageBox.Show(e.Message);
+                else
+                {
+                    dsStatistic ds = new dsStatistic();
+                    ds.WriteXml(file_path);
+                }
 
                 RebuildStat();
             }
@@ -77,6 +84,10 @@ namespace ExamFSFR.My
                     dr.question_view_mark = rw.Value.question_view_mark;
                     dr.question_answer_right_mark = rw.Value.question_answer_right_mark;
                     dr.question_proc = rw.Value.question_proc;
+                    dr.comment = rw.Value.comment;
+                    dr.exam_time = rw.Value.exam_time;
+                    dr.exam_time_remain = rw.Value.exam_time_remain;
+                    dr.user_answer = rw.Value.user_answer;
 
                     Dataset.tStat.AddtStatRow(dr);
                 }

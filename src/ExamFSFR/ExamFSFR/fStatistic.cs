@@ -416,7 +416,7 @@ namespace ExamFSFR
             this.dtSourceBindingNavigatorSaveItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.dtSourceBindingNavigatorSaveItem.Enabled = false;
             this.dtSourceBindingNavigatorSaveItem.ForeColor = SystemColors.HotTrack;
-            this.dtSourceBindingNavigatorSaveItem.Image = Resources.xHOdBj4gl;
+            this.dtSourceBindingNavigatorSaveItem.Image = Resources.DataSaveIcon;
             this.dtSourceBindingNavigatorSaveItem.Name = "dtSourceBindingNavigatorSaveItem";
             this.dtSourceBindingNavigatorSaveItem.Size = new Size(0x24, 0x16);
             this.dtSourceBindingNavigatorSaveItem.Text = "Сохранить данные";
@@ -427,12 +427,12 @@ namespace ExamFSFR
             this.bindingNavigatorCountItem.Text = "Всего страниц: {0}";
             this.bindingNavigatorCountItem.ToolTipText = "Общее количество страниц";
             this.bindingNavigatorAddNewItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.bindingNavigatorAddNewItem.Image = Resources.D4yDBO7DU;
+            this.bindingNavigatorAddNewItem.Image = Resources.DataAddIcon;
             this.bindingNavigatorAddNewItem.Name = "bindingNavigatorAddNewItem";
             this.bindingNavigatorAddNewItem.Size = new Size(0x24, 0x16);
             this.bindingNavigatorAddNewItem.Text = "Добавить новую запись";
             this.bindingNavigatorDeleteItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.bindingNavigatorDeleteItem.Image = Resources.qYIRgAsAc;
+            this.bindingNavigatorDeleteItem.Image = Resources.CloseIcon;
             this.bindingNavigatorDeleteItem.Name = "bindingNavigatorDeleteItem";
             this.bindingNavigatorDeleteItem.Size = new Size(0x24, 0x16);
             this.bindingNavigatorDeleteItem.Text = "Закрыть";
@@ -467,7 +467,7 @@ namespace ExamFSFR
             this.toolStripSeparator3.Size = new Size(6, 0x19);
             this.btnClearPass.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.btnClearPass.ForeColor = SystemColors.HotTrack;
-            this.btnClearPass.Image = Resources.xVULnCVUp;
+            this.btnClearPass.Image = Resources.ClearIcon;
             this.btnClearPass.ImageTransparentColor = Color.Magenta;
             this.btnClearPass.Name = "btnClearPass";
             this.btnClearPass.Size = new Size(0x24, 0x16);

@@ -221,9 +221,9 @@ namespace ExamFSFR.My
             if (item != null)
             {
                 if (is_bookmark == false)
-                    item._group_box.BackgroundImage = Properties.Resources.lnz8wuUGm;
+                    item._group_box.BackgroundImage = Properties.Resources.NoBookmarkIcon;
                 else
-                    item._group_box.BackgroundImage = Properties.Resources.ThpWKIblZ;
+                    item._group_box.BackgroundImage = Properties.Resources.BookmarkIcon;
             }
         }
 
@@ -443,9 +443,9 @@ namespace ExamFSFR.My
                         if (data[i].IsANSWER_TEXT_HINTNull() == false)
                         {
                             if (data[i].ANSWER_TEXT_HINT != "")
-                                group_box.BackgroundImage = Properties.Resources.ThpWKIblZ;
+                                group_box.BackgroundImage = Properties.Resources.BookmarkIcon;
                             else
-                                group_box.BackgroundImage = Properties.Resources.lnz8wuUGm;
+                                group_box.BackgroundImage = Properties.Resources.NoBookmarkIcon;
                         }
                     }
                 }

@@ -10,13 +10,13 @@ namespace ExamFSFR.Properties
             return new Bitmap(16, 16);
         }
 
-        internal static Bitmap lnz8wuUGm { get { return Blank(); } }
-        internal static Bitmap ThpWKIblZ { get { return Blank(); } }
-        internal static Bitmap xHOdBj4gl { get { return Blank(); } }
-        internal static Bitmap D4yDBO7DU { get { return Blank(); } }
-        internal static Bitmap qYIRgAsAc { get { return Blank(); } }
+        internal static Bitmap NoBookmarkIcon { get { return Blank(); } }
+        internal static Bitmap BookmarkIcon { get { return Blank(); } }
+        internal static Bitmap DataSaveIcon { get { return Blank(); } }
+        internal static Bitmap DataAddIcon { get { return Blank(); } }
+        internal static Bitmap CloseIcon { get { return Blank(); } }
         internal static Bitmap ApplicationStatisticIcon { get { return Blank(); } }
         internal static Bitmap DataRefreshIcon { get { return Blank(); } }
-        internal static Bitmap xVULnCVUp { get { return Blank(); } }
+        internal static Bitmap ClearIcon { get { return Blank(); } }
     }
 }

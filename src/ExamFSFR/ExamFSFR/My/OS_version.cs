@@ -26,37 +26,37 @@ namespace ExamFSFR.My
 		private const string Windows7Prefix = "6.1.";
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static OutputState GetOS_version()
+		public static OSVersion GetOS_version()
 		{
 			OperatingSystem os = Environment.OSVersion;
 			string version = os.Version.ToString();
 
 			if (os.Platform != PlatformID.Win32S && os.Platform != PlatformID.Win32Windows && os.Platform != PlatformID.Win32NT)
-				return OutputState.Unknown;
+				return OSVersion.Unknown;
 
 			if (version.StartsWith(Windows3Prefix))
-				return OutputState.Windows_3;
+				return OSVersion.Windows_3;
 			if (version.StartsWith(Windows95Prefix) || version.StartsWith(Windows95AltPrefix))
 			{
 				if (os.Platform == PlatformID.Win32Windows)
-					return OutputState.Windows_95;
+					return OSVersion.Windows_95;
 				if (os.Platform == PlatformID.Win32NT)
-					return OutputState.Windows_NT_4;
+					return OSVersion.Windows_NT_4;
 			}
 			if (version.StartsWith(Windows98Prefix))
-				return OutputState.Windows_98;
+				return OSVersion.Windows_98;
 			if (version.StartsWith(Windows2000Prefix))
-				return OutputState.Windows_Server_2000;
+				return OSVersion.Windows_Server_2000;
 			if (version.StartsWith(WindowsXPPrefix))
-				return OutputState.Windows_XP;
+				return OSVersion.Windows_XP;
 			if (version.StartsWith(WindowsServer2003Prefix))
-				return OutputState.Windows_Server_2003;
+				return OSVersion.Windows_Server_2003;
 			if (version.StartsWith(WindowsVistaPrefix))
-				return OutputState.Windows_Vista;
+				return OSVersion.Windows_Vista;
 			if (version.StartsWith(Windows7Prefix))
-				return OutputState.Windows_7;
+				return OSVersion.Windows_7;
 
-			return OutputState.Unknown;
+			return OSVersion.Unknown;
 		}
 	}
 }

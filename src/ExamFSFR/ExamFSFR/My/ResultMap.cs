@@ -70,7 +70,7 @@ namespace ExamFSFR.My
         private ResultMapItem _focus_item;
         private int _focus_id;
 
-        private OutputState _output_state = OutputState.X64;
+        private OSVersion _os_version = OSVersion.X64;
 
         private int _counter = 0;
         private int _total = 0;

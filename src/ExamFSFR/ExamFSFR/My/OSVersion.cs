@@ -1,6 +1,6 @@
 namespace ExamFSFR.My
 {
-	public enum OutputState
+	public enum OSVersion
 	{
 		Unknown,
 		Windows_3,

@@ -59,7 +59,7 @@ namespace ExamFSFR.Tests
 
                 // другой вид, затем "Все"
                 BindingNavigator navigator = (BindingNavigator)form.Controls.Find("dtSorceBindingNavigator", true)[0];
-                ((ToolStripComboBox)navigator.Items["bindingNavigatorPositionItem1"]).SelectedIndex = (int)StatisticType.Train;
+                ((ToolStripComboBox)navigator.Items["cmbMode"]).SelectedIndex = (int)StatisticType.Train;
                 Assert.Equal(1, grid.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow).Cells["today"].Value);
                 Assert.Equal("Сохранить данные", navigator.Items["dtSourceBindingNavigatorSaveItem"].Text);
                 navigator.Items["btnRefresh"].PerformClick();

@@ -28,8 +28,8 @@ namespace ExamFSFR
         private ToolStripButton btnRefresh;
         private ToolStripSeparator toolStripSeparator3;
         private ToolStripButton btnClearPass;
-        private ToolStripLabel bindingNavigatorPositionItem;
-        private ToolStripComboBox bindingNavigatorPositionItem1;
+        private ToolStripLabel lblMode;
+        private ToolStripComboBox cmbMode;
         private Panel panel2;
         private DataGridView dataGridView1;
         private DataGridViewTextBoxColumn name_statistic;
@@ -39,7 +39,7 @@ namespace ExamFSFR
         private DataGridViewTextBoxColumn year;
         private DataGridViewTextBoxColumn last_day;
         private DataGridViewTextBoxColumn last_week;
-        private DataGridViewTextBoxColumn DataGridViewTextBoxColumn8;
+        private DataGridViewTextBoxColumn last_month;
         private Statistic statistic;
         private StatisticType stat_type;
         private int stat_id;
@@ -50,8 +50,8 @@ namespace ExamFSFR
             this.stat_type = type;
             this.InitializeComponent();
             this.dtSourceBindingSource.DataSource = this.statistic.Dataset;
-            this.bindingNavigatorPositionItem1.Items.AddRange(new object[] { "Показатель", "Просмотры разделов", "Посещения страниц" });
-            this.bindingNavigatorPositionItem1.SelectedIndex = (int) this.stat_type;
+            this.cmbMode.Items.AddRange(new object[] { "Показатель", "Просмотры разделов", "Посещения страниц" });
+            this.cmbMode.SelectedIndex = (int) this.stat_type;
             this.statistic.fStatistic_LoadData("GET_STATISTIC", 0);
             this.Update_Data_Control();
             if (this.stat_type != StatisticType.Page)
@@ -87,9 +87,9 @@ namespace ExamFSFR
             base.Close();
         }
 
-        private void bindingNavigatorPositionItem1_SelectedIndexChanged(object sender, EventArgs e)
+        private void cmbMode_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.stat_type = (StatisticType) this.bindingNavigatorPositionItem1.SelectedIndex;
+            this.stat_type = (StatisticType) this.cmbMode.SelectedIndex;
             this.Update_Data_Control();
             if (this.stat_type != StatisticType.Page)
             {
@@ -154,63 +154,63 @@ namespace ExamFSFR
             {
                 if (this.dataGridView1.Columns[i].DataPropertyName == "stat_id")
                 {
-                    string text = Convert.ToString(this.dataGridView1.Rows[e.RowIndex].Cells[i].FormattedValue);
-                    this.stat_type = (StatisticType) Convert.ToInt32(text);
+                    string stat_id_text = Convert.ToString(this.dataGridView1.Rows[e.RowIndex].Cells[i].FormattedValue);
+                    this.stat_type = (StatisticType) Convert.ToInt32(stat_id_text);
                     base.Close();
                     return;
                 }
                 if (this.dataGridView1.Columns[i].DataPropertyName == "name_statistic")
                 {
-                    string text2 = Convert.ToString(this.dataGridView1.Rows[e.RowIndex].Cells[i].FormattedValue);
-                    if (text2 != "Страницы")
+                    string name_text = Convert.ToString(this.dataGridView1.Rows[e.RowIndex].Cells[i].FormattedValue);
+                    if (name_text != "Страницы")
                     {
-                        if (text2 == "Разделы")
+                        if (name_text == "Разделы")
                         {
                             this.stat_type = StatisticType.Section;
                         }
-                        else if (text2 == "Цитируемость статей")
+                        else if (name_text == "Цитируемость статей")
                         {
                             this.stat_type = StatisticType.Citing;
                         }
-                        else if (text2 == "Рецензируемые статья")
+                        else if (name_text == "Рецензируемые статья")
                         {
                             this.stat_type = StatisticType.Editions;
                         }
-                        else if (text2 == "Опубликованные статьи")
+                        else if (name_text == "Опубликованные статьи")
                         {
                             this.stat_type = StatisticType.Articles;
                         }
-                        else if (text2 == "Редакционная коллегия")
+                        else if (name_text == "Редакционная коллегия")
                         {
                             this.stat_type = StatisticType.Team;
                         }
-                        else if (text2 == "Авторы статей")
+                        else if (name_text == "Авторы статей")
                         {
                             this.stat_type = StatisticType.ArticlesAuthors;
                         }
-                        else if (text2 == "Рецензенты")
+                        else if (name_text == "Рецензенты")
                         {
                             this.stat_type = StatisticType.Referee;
                         }
-                        else if (text2 == "Представители")
+                        else if (name_text == "Представители")
                         {
                             this.stat_type = StatisticType.Represent;
                         }
-                        else if (text2 == "Редакции")
+                        else if (name_text == "Редакции")
                         {
                             this.stat_type = StatisticType.Edition;
                         }
-                        else if (text2 == "Организации")
+                        else if (name_text == "Организации")
                         {
                             this.stat_type = StatisticType.Organization;
                         }
-                        else if (text2 == "Состав редакции")
+                        else if (name_text == "Состав редакции")
                         {
                             this.stat_type = StatisticType.TeamListForId;
                         }
                         try
                         {
-                            this.bindingNavigatorPositionItem1.SelectedIndex = (int) this.stat_type;
+                            this.cmbMode.SelectedIndex = (int) this.stat_type;
                         }
                         catch
                         {
@@ -242,7 +242,7 @@ namespace ExamFSFR
                             this.stat_type = StatisticType.Page;
                             try
                             {
-                                this.bindingNavigatorPositionItem1.SelectedIndex = (int) this.stat_type;
+                                this.cmbMode.SelectedIndex = (int) this.stat_type;
                             }
                             catch
                             {
@@ -253,15 +253,15 @@ namespace ExamFSFR
                 }
                 if (this.dataGridView1.Columns[i].DataPropertyName.ToUpper() == "LAST_DAY")
                 {
-                    string str2 = Convert.ToString(this.dataGridView1.Rows[e.RowIndex].Cells[i].FormattedValue);
+                    string day_text = Convert.ToString(this.dataGridView1.Rows[e.RowIndex].Cells[i].FormattedValue);
                     this.txtSearch.Text = "";
                     if ((this.stat_type != StatisticType.Section) && (this.stat_type != StatisticType.Page))
                     {
-                        this.statistic.GetSubStatisticForOneDay(this.stat_type, DateTime.Parse(str2), this.dataGridView1.Columns[i].HeaderText, ref this.stat_type, ref this.stat_id);
+                        this.statistic.GetSubStatisticForOneDay(this.stat_type, DateTime.Parse(day_text), this.dataGridView1.Columns[i].HeaderText, ref this.stat_type, ref this.stat_id);
                     }
                     else
                     {
-                        this.statistic.GetSubStatisticForOneDay(this.stat_type, DateTime.Parse(str2), this.dataGridView1.Columns[i].HeaderText, ref this.stat_type, ref this.stat_id);
+                        this.statistic.GetSubStatisticForOneDay(this.stat_type, DateTime.Parse(day_text), this.dataGridView1.Columns[i].HeaderText, ref this.stat_type, ref this.stat_id);
                     }
                     this.Update_Data_Control();
                 }
@@ -285,7 +285,7 @@ namespace ExamFSFR
             this.year = new DataGridViewTextBoxColumn();
             this.last_day = new DataGridViewTextBoxColumn();
             this.last_week = new DataGridViewTextBoxColumn();
-            this.DataGridViewTextBoxColumn8 = new DataGridViewTextBoxColumn();
+            this.last_month = new DataGridViewTextBoxColumn();
             this.dtSorceBindingNavigator = new BindingNavigator(this.components);
             this.dtSourceBindingNavigatorSaveItem = new ToolStripButton();
             this.bindingNavigatorCountItem = new ToolStripLabel();
@@ -298,8 +298,8 @@ namespace ExamFSFR
             this.btnRefresh = new ToolStripButton();
             this.toolStripSeparator3 = new ToolStripSeparator();
             this.btnClearPass = new ToolStripButton();
-            this.bindingNavigatorPositionItem = new ToolStripLabel();
-            this.bindingNavigatorPositionItem1 = new ToolStripComboBox();
+            this.lblMode = new ToolStripLabel();
+            this.cmbMode = new ToolStripComboBox();
             this.panel1 = new Panel();
             this.panel2 = new Panel();
             this.dtSourceBindingSource = new BindingSource(this.components);
@@ -337,7 +337,7 @@ namespace ExamFSFR
             this.dataGridView1.ColumnHeadersDefaultCellStyle = style2;
             this.dataGridView1.ColumnHeadersHeight = 30;
             this.dataGridView1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
-            this.dataGridView1.Columns.AddRange(new DataGridViewColumn[] { this.name_statistic, this.today, this.week, this.month, this.year, this.last_day, this.last_week, this.DataGridViewTextBoxColumn8 });
+            this.dataGridView1.Columns.AddRange(new DataGridViewColumn[] { this.name_statistic, this.today, this.week, this.month, this.year, this.last_day, this.last_week, this.last_month });
             this.dataGridView1.DataSource = this.dtSourceBindingSource;
             this.dataGridView1.Dock = DockStyle.Fill;
             this.dataGridView1.Location = new Point(0, 0);
@@ -348,7 +348,7 @@ namespace ExamFSFR
             this.dataGridView1.RowHeadersVisible = false;
             this.dataGridView1.RowsDefaultCellStyle = style;
             this.dataGridView1.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this.dataGridView1.Size = new Size(0x3c0, 0x1b4);
+            this.dataGridView1.Size = new Size(960, 436);
             this.dataGridView1.TabIndex = 0;
             this.dataGridView1.CellDoubleClick += new DataGridViewCellEventHandler(this.dataGridView1_CellDoubleClick);
             this.name_statistic.DataPropertyName = "name_statistic";
@@ -391,17 +391,17 @@ namespace ExamFSFR
             this.last_week.Name = "last_week";
             this.last_week.ReadOnly = true;
             this.last_week.Resizable = DataGridViewTriState.True;
-            this.DataGridViewTextBoxColumn8.DataPropertyName = "last_month";
-            this.DataGridViewTextBoxColumn8.HeaderText = "Предыдущий месяц";
-            this.DataGridViewTextBoxColumn8.Name = "DataGridViewTextBoxColumn8";
-            this.DataGridViewTextBoxColumn8.ReadOnly = true;
-            this.DataGridViewTextBoxColumn8.Resizable = DataGridViewTriState.True;
+            this.last_month.DataPropertyName = "last_month";
+            this.last_month.HeaderText = "Предыдущий месяц";
+            this.last_month.Name = "last_month";
+            this.last_month.ReadOnly = true;
+            this.last_month.Resizable = DataGridViewTriState.True;
             this.dtSorceBindingNavigator.AddNewItem = null;
             this.dtSorceBindingNavigator.BindingSource = this.dtSourceBindingSource;
             this.dtSorceBindingNavigator.CountItem = this.bindingNavigatorCountItem;
             this.dtSorceBindingNavigator.DeleteItem = this.bindingNavigatorDeleteItem;
             this.dtSorceBindingNavigator.GripMargin = new Padding(0);
-            ToolStripItem[] buttonStrip = new ToolStripItem[] { this.dtSourceBindingNavigatorSaveItem, this.bindingNavigatorCountItem, this.bindingNavigatorAddNewItem, this.bindingNavigatorDeleteItem, this.bindingNavigatorSeparator, this.txtSearch, this.toolStripSeparator, this.btnStatistic, this.btnRefresh, this.toolStripSeparator3, this.btnClearPass, this.bindingNavigatorPositionItem, this.bindingNavigatorPositionItem1 };
+            ToolStripItem[] buttonStrip = new ToolStripItem[] { this.dtSourceBindingNavigatorSaveItem, this.bindingNavigatorCountItem, this.bindingNavigatorAddNewItem, this.bindingNavigatorDeleteItem, this.bindingNavigatorSeparator, this.txtSearch, this.toolStripSeparator, this.btnStatistic, this.btnRefresh, this.toolStripSeparator3, this.btnClearPass, this.lblMode, this.cmbMode };
             this.dtSorceBindingNavigator.Items.AddRange(buttonStrip);
             this.dtSorceBindingNavigator.Location = new Point(0, 0);
             this.dtSorceBindingNavigator.MoveFirstItem = null;
@@ -410,7 +410,7 @@ namespace ExamFSFR
             this.dtSorceBindingNavigator.MovePreviousItem = null;
             this.dtSorceBindingNavigator.Name = "dtSorceBindingNavigator";
             this.dtSorceBindingNavigator.ShowItemToolTips = false;
-            this.dtSorceBindingNavigator.Size = new Size(0x3c0, 0x19);
+            this.dtSorceBindingNavigator.Size = new Size(960, 25);
             this.dtSorceBindingNavigator.TabIndex = 1;
             this.dtSorceBindingNavigator.Text = "Cтатистика посещения страницы";
             this.dtSourceBindingNavigatorSaveItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -418,40 +418,40 @@ namespace ExamFSFR
             this.dtSourceBindingNavigatorSaveItem.ForeColor = SystemColors.HotTrack;
             this.dtSourceBindingNavigatorSaveItem.Image = Resources.DataSaveIcon;
             this.dtSourceBindingNavigatorSaveItem.Name = "dtSourceBindingNavigatorSaveItem";
-            this.dtSourceBindingNavigatorSaveItem.Size = new Size(0x24, 0x16);
+            this.dtSourceBindingNavigatorSaveItem.Size = new Size(36, 22);
             this.dtSourceBindingNavigatorSaveItem.Text = "Сохранить данные";
             this.bindingNavigatorCountItem.AutoToolTip = true;
             this.bindingNavigatorCountItem.ForeColor = SystemColors.WindowFrame;
             this.bindingNavigatorCountItem.Name = "bindingNavigatorCountItem";
-            this.bindingNavigatorCountItem.Size = new Size(0x81, 0x16);
+            this.bindingNavigatorCountItem.Size = new Size(129, 22);
             this.bindingNavigatorCountItem.Text = "Всего страниц: {0}";
             this.bindingNavigatorCountItem.ToolTipText = "Общее количество страниц";
             this.bindingNavigatorAddNewItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.bindingNavigatorAddNewItem.Image = Resources.DataAddIcon;
             this.bindingNavigatorAddNewItem.Name = "bindingNavigatorAddNewItem";
-            this.bindingNavigatorAddNewItem.Size = new Size(0x24, 0x16);
+            this.bindingNavigatorAddNewItem.Size = new Size(36, 22);
             this.bindingNavigatorAddNewItem.Text = "Добавить новую запись";
             this.bindingNavigatorDeleteItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.bindingNavigatorDeleteItem.Image = Resources.CloseIcon;
             this.bindingNavigatorDeleteItem.Name = "bindingNavigatorDeleteItem";
-            this.bindingNavigatorDeleteItem.Size = new Size(0x24, 0x16);
+            this.bindingNavigatorDeleteItem.Size = new Size(36, 22);
             this.bindingNavigatorDeleteItem.Text = "Закрыть";
             this.bindingNavigatorDeleteItem.Click += new EventHandler(this.bindingNavigatorDeleteItem_Click);
             this.bindingNavigatorSeparator.Name = "bindingNavigatorSeparator";
-            this.bindingNavigatorSeparator.Size = new Size(6, 0x19);
+            this.bindingNavigatorSeparator.Size = new Size(6, 25);
             this.txtSearch.ForeColor = SystemColors.WindowFrame;
             this.txtSearch.Name = "txtSearch";
             this.txtSearch.ReadOnly = true;
-            this.txtSearch.Size = new Size(140, 0x19);
+            this.txtSearch.Size = new Size(140, 25);
             this.txtSearch.Text = "Быстрый поиск";
             this.txtSearch.ToolTipText = "Быстрый динамический поиск по ключевому полю справочника";
             this.toolStripSeparator.Name = "toolStripSeparator";
-            this.toolStripSeparator.Size = new Size(6, 0x19);
+            this.toolStripSeparator.Size = new Size(6, 25);
             this.btnStatistic.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.btnStatistic.ForeColor = SystemColors.HotTrack;
             this.btnStatistic.Image = Resources.ApplicationStatisticIcon;
             this.btnStatistic.Name = "btnStatistic";
-            this.btnStatistic.Size = new Size(0x5b, 0x16);
+            this.btnStatistic.Size = new Size(91, 22);
             this.btnStatistic.Text = "&Посещаемость";
             this.btnStatistic.ToolTipText = "Полная статистика по всем видам доступа в журнал";
             this.btnStatistic.Click += new EventHandler(this.btnStatistic_Click);
@@ -459,32 +459,32 @@ namespace ExamFSFR
             this.btnRefresh.ForeColor = SystemColors.HotTrack;
             this.btnRefresh.Image = Resources.DataRefreshIcon;
             this.btnRefresh.Name = "btnRefresh";
-            this.btnRefresh.Size = new Size(0x2c, 0x16);
+            this.btnRefresh.Size = new Size(44, 22);
             this.btnRefresh.Text = "&Все";
             this.btnRefresh.ToolTipText = "Вернуться к полной статистике сайта";
             this.btnRefresh.Click += new EventHandler(this.btnRefresh_Click);
             this.toolStripSeparator3.Name = "toolStripSeparator3";
-            this.toolStripSeparator3.Size = new Size(6, 0x19);
+            this.toolStripSeparator3.Size = new Size(6, 25);
             this.btnClearPass.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.btnClearPass.ForeColor = SystemColors.HotTrack;
             this.btnClearPass.Image = Resources.ClearIcon;
             this.btnClearPass.ImageTransparentColor = Color.Magenta;
             this.btnClearPass.Name = "btnClearPass";
-            this.btnClearPass.Size = new Size(0x24, 0x16);
+            this.btnClearPass.Size = new Size(36, 22);
             this.btnClearPass.Text = "Очистить список посещений страниц";
             this.btnClearPass.Click += new EventHandler(this.btnClearPass_Click);
-            this.bindingNavigatorPositionItem.AutoToolTip = true;
-            this.bindingNavigatorPositionItem.ForeColor = SystemColors.WindowFrame;
-            this.bindingNavigatorPositionItem.Name = "bindingNavigatorPositionItem";
-            this.bindingNavigatorPositionItem.Size = new Size(0x69, 0x16);
-            this.bindingNavigatorPositionItem.Text = "Текущий режим:";
-            this.bindingNavigatorPositionItem.ToolTipText = "Текущие страницы сайта";
-            this.bindingNavigatorPositionItem1.Items.AddRange(new object[] { "Страницы", "Разделы" });
-            this.bindingNavigatorPositionItem1.Name = "bindingNavigatorPositionItem1";
-            this.bindingNavigatorPositionItem1.Size = new Size(0x79, 0x19);
-            this.bindingNavigatorPositionItem1.Text = "Страницы";
-            this.bindingNavigatorPositionItem1.ToolTipText = "Текущие страницы сайта";
-            this.bindingNavigatorPositionItem1.SelectedIndexChanged += new EventHandler(this.bindingNavigatorPositionItem1_SelectedIndexChanged);
+            this.lblMode.AutoToolTip = true;
+            this.lblMode.ForeColor = SystemColors.WindowFrame;
+            this.lblMode.Name = "lblMode";
+            this.lblMode.Size = new Size(105, 22);
+            this.lblMode.Text = "Текущий режим:";
+            this.lblMode.ToolTipText = "Текущие страницы сайта";
+            this.cmbMode.Items.AddRange(new object[] { "Страницы", "Разделы" });
+            this.cmbMode.Name = "cmbMode";
+            this.cmbMode.Size = new Size(121, 25);
+            this.cmbMode.Text = "Страницы";
+            this.cmbMode.ToolTipText = "Текущие страницы сайта";
+            this.cmbMode.SelectedIndexChanged += new EventHandler(this.cmbMode_SelectedIndexChanged);
             this.panel1.AllowDrop = true;
             this.panel1.BackColor = SystemColors.Window;
             this.panel1.BorderStyle = BorderStyle.FixedSingle;
@@ -495,16 +495,16 @@ namespace ExamFSFR
             this.panel1.Location = new Point(0, 0);
             this.panel1.Margin = new Padding(6, 5, 6, 5);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new Size(0x3c0, 0x1b);
+            this.panel1.Size = new Size(960, 27);
             this.panel1.TabIndex = 0;
             this.panel2.BackColor = SystemColors.Window;
             this.panel2.BorderStyle = BorderStyle.FixedSingle;
             this.panel2.Controls.Add(this.dataGridView1);
             this.panel2.Dock = DockStyle.Fill;
-            this.panel2.Location = new Point(0, 0x1b);
+            this.panel2.Location = new Point(0, 27);
             this.panel2.Margin = new Padding(0);
             this.panel2.Name = "panel2";
-            this.panel2.Size = new Size(0x3c0, 0x1b6);
+            this.panel2.Size = new Size(960, 438);
             this.panel2.TabIndex = 3;
             this.dtSourceBindingSource.DataMember = "v_Statistic";
             this.dtSourceBindingSource.DataSource = this.dsStatistic1;
@@ -516,7 +516,7 @@ namespace ExamFSFR
             this.AutoScaleMode = AutoScaleMode.Font;
             base.AutoScroll = true;
             this.BackColor = SystemColors.Window;
-            this.ClientSize = new Size(0x3c0, 0x1d1);
+            this.ClientSize = new Size(960, 465);
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.panel1);
             this.Font = new Font("Comic Sans MS", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);

@@ -7,8 +7,8 @@ namespace ExamFSFR.My
 {
     public class Exam
     {
-        public ExamFSFR.Schema.dsVerificationData.QUESTIONS_LISTDataTable _result_question_list = new dsVerificationData.QUESTIONS_LISTDataTable();
-        public ExamFSFR.Schema.dsResult.ResultTrainingDataTable _result_list = new dsResult.ResultTrainingDataTable();
+        public dsVerificationData.QUESTIONS_LISTDataTable _result_question_list = new dsVerificationData.QUESTIONS_LISTDataTable();
+        public dsResult.ResultTrainingDataTable _result_list = new dsResult.ResultTrainingDataTable();
         public TestData5 _data = null;
         private ExamRule rule = null;
         private Random _r = null;
@@ -23,24 +23,22 @@ namespace ExamFSFR.My
         public int _exam_time;
         private int _seconds;
         private System.Windows.Forms.Timer ExamTimer;
-        public event System.EventHandler TimerTick;
+        public event EventHandler TimerTick;
 
 
         public bool is_first
         {
-            get {
-                {
-                    return _current_question <= 0;
-                }
+            get
+            {
+                return _current_question <= 0;
             }
         }
 
         public bool is_last
         {
-            get {
-                {
-                    return _current_question >= _result_question_list.Rows.Count - 1;
-                }
+            get
+            {
+                return _current_question >= _result_question_list.Rows.Count - 1;
             }
         }
         public Exam(TestData5 data)

@@ -24,7 +24,7 @@ namespace ExamFSFR.My
         {
             _text = dr.ANSWER_NUM;
             _style = ResultMapItemStyle.NoSelect;
-            _id = Convert.ToInt32(dr.QUESTION_ID);
+            _id = dr.QUESTION_ID;
             _is_remark_exist = !dr.IsANSWER_NUM_REMARKNull();
 
             _group_box = group_box;
